@@ -1,3 +1,4 @@
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.ReactiveUI;
 using Gml.Launcher.Core.Helpers;
@@ -12,7 +13,7 @@ public partial class OverviewPageView : ReactiveUserControl<OverviewPageViewMode
     {
         InitializeComponent();
         // ThemeLogoPath is a file path or the built-in /Assets path, an .svg or a picture.
-        var path = this.TryFindResource("ThemeLogoPath", out var value) ? (string)value! : ThemeService.DefaultLogoPath;
+        var path = Application.Current?.FindResource("ThemeLogoPath") as string ?? ThemeService.DefaultLogoPath;
         Logo.Source = ImageLoader.Load(path);
     }
 }
