@@ -7,9 +7,9 @@ public class ServiceNotFoundException : Exception
     /// <summary>
     /// Keeps the requested service type that was not found. Message stays the base default.
     /// </summary>
-    public ServiceNotFoundException(Type eType)
+    public ServiceNotFoundException(Type serviceType)
     {
-        NotFoundedService = eType;
+        NotFoundedService = serviceType;
     }
     
     public Type NotFoundedService { get; }
